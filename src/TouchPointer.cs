@@ -25,14 +25,13 @@ public class TouchPointer : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator ProcessTouch (){
-		var k =true;
 		bool blnHit;
 		touch = Input.touches;
 		ray = this.camera.ScreenPointToRay( new Vector3(touch[0].position.x, touch[0].position.y, 50));
 		Debug.DrawRay(ray.origin, ray.direction * 50, Color.yellow);
 		blnHit = Physics.Raycast(ray, out colliderData, 50, layerMask);
 		// Acts only when the first touch ends over a collider in layerMask.
-		if(touch[0].phase == TouchPhase.Ended && blnHit == k && busy==false){
+		if(touch[0].phase == TouchPhase.Ended && blnHit && busy==false){
 			busy=true;
 			Debug.Log("colision con obj:" + colliderData.collider.name);
 			btnPulsado = colliderData.collider.name;
