@@ -31,7 +31,6 @@ public class Control : MonoBehaviour {
 	
 	// Use this for initialization
 	public virtual void Start () {
-		var floors = floorPieces.GetLength(0);
 	}
 	
 	public virtual void StartGame(){
